@@ -1,7 +1,7 @@
 namespace Ellalin.Metrology.Vision.Cognex
 {
     using System;
-    using Cognex.VisionPro;
+    using global::Cognex.VisionPro;
 
     public static class CognexUtilities
     {
@@ -43,34 +43,5 @@ namespace Ellalin.Metrology.Vision.Cognex
             width = image.Width / 4;
             height = image.Height / 4;
         }
-    }
-
-    [Flags]
-    public enum EllalinImageSourceCurrentRecordConstants
-    {
-        None = 0,
-        /// <summary>
-        /// Bit 0 is unused here, while the last-run enum below does use it, so values of the two
-        /// enums do not line up bit for bit.
-        /// </summary>
-        InputImage = (1 << 1),
-        Histogram = (1 << 2),
-        Region = (1 << 3),
-        All = (InputImage | Histogram | Region),
-    }
-
-    public enum EllalinImageSourceLastRunRecordConstants
-    {
-        None = 0,
-        ScaledImage = (1 << 0),
-        Histogram = (1 << 2),
-        All = (ScaledImage | Histogram),
-    }
-
-    public enum EllalinImageSourceModes
-    {
-        None = 0,
-        ImageFile,
-        ImageSourceProvider,
     }
 }

@@ -13,6 +13,10 @@ namespace Ellalin.Metrology.Vision.Cognex
     public enum EllalinImageSourceModes
     {
         None,
+        /// <summary>
+        /// No source chosen yet: the state a new EllalinImageSource starts in.
+        /// </summary>
+        NoInputImage = None,
         ImageFile,
         ImageSourceProvider,
     }

@@ -262,6 +262,7 @@ namespace Ellalin.Metrology.Vision.Cognex
 			{
 				region = (ICogRegion)((ICloneable)other.region).Clone();
 			}
+			AttachToEvents();
 		}
 
 		/// <summary>
@@ -283,6 +284,7 @@ namespace Ellalin.Metrology.Vision.Cognex
 			{
 				RunParams.ImageFileTool = new CogImageFileTool();
 			}
+			AttachToEvents();
 		}
 		#endregion // end Constructors
 

@@ -1,7 +1,7 @@
 namespace Ellalin.Metrology.Vision.Cognex
 {
     using System;
-    using Cognex.VisionPro;
+    using global::Cognex.VisionPro;
 
     /// <summary>
     /// Process-wide cache of which VisionPro features the installed licence enables, read once and
@@ -156,7 +156,7 @@ namespace Ellalin.Metrology.Vision.Cognex
     /// geometry.
     /// </summary>
     [Serializable]
-    public class EllalinRectangle : Cognex.VisionPro.CogRectangle
+    public class EllalinRectangle : global::Cognex.VisionPro.CogRectangle
     {
         private double centerX;
         
