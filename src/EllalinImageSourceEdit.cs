@@ -88,13 +88,12 @@ namespace Ellalin.Metrology.Vision.Cognex
 
                 try
                 {
-                    // This has to run before the working directory is restored.
-                    // Directory.GetCurrentDirectory() still points at the folder the user browsed
-                    // to, and that folder becomes the primary "Image" open path. Path lookup
-                    // failures are ignored so the dialog still works.
+                    // The folder the user browsed to becomes the primary "Image" open path. It is
+                    // taken from the chosen file, since not every file dialog moves the working
+                    // directory there. Path lookup failures are ignored so the dialog still works.
                     if (!PathManager.GetManager().IsPrimaryOpenPathStatic("Image"))
                     {
-                        PathManager.GetManager().SetPrimaryOpenPath("Image", Directory.GetCurrentDirectory());
+                        PathManager.GetManager().SetPrimaryOpenPath("Image", Path.GetDirectoryName(ofdEllalinImageSourceTool.FileName));
                     }
                 }
                 catch (PathObjectException)
@@ -447,11 +446,10 @@ namespace Ellalin.Metrology.Vision.Cognex
 			{
                 try
                 {
-			        // Read before the working directory is restored, for the same reason as in
-			        // OpenTool.
+			        // The chosen file's folder becomes the primary open path, as in OpenTool.
 			        if (!PathManager.GetManager().IsPrimaryOpenPathStatic("Image"))
 			        {
-			            PathManager.GetManager().SetPrimaryOpenPath("Image", Directory.GetCurrentDirectory());
+			            PathManager.GetManager().SetPrimaryOpenPath("Image", Path.GetDirectoryName(openImageDatabaseFileDialog.FileName));
 			        }
 			    }
 			    catch (PathObjectException)

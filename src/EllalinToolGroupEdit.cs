@@ -231,7 +231,7 @@ namespace Ellalin.Metrology.Vision.Cognex
                 try
                 {
                     if (!PathManager.GetManager().IsPrimaryOpenPathStatic("VisionPro Persistance"))
-                        PathManager.GetManager().SetPrimaryOpenPath("VisionPro Persistance", Directory.GetCurrentDirectory());
+                        PathManager.GetManager().SetPrimaryOpenPath("VisionPro Persistance", Path.GetDirectoryName(ofdEllalinToolGroup.FileName));
                 }
                 catch (PathObjectException) { }
                 Directory.SetCurrentDirectory(originalDirectory);
@@ -264,7 +264,7 @@ namespace Ellalin.Metrology.Vision.Cognex
 			if (cacheToolGroups && toolGroupCache.ContainsKey(path))
 			{
 				FileInfo fi = new FileInfo(path);
-				if (toolGroupLastAccessTime[path] != fi.LastAccessTime)
+				if (toolGroupLastAccessTime[path] != fi.LastWriteTime)
 				{
 					// File is different, reload.
 					toolGroup = EllalinToolGroup.LoadTool(path);
@@ -370,7 +370,7 @@ namespace Ellalin.Metrology.Vision.Cognex
 			toolGroupQueue.Enqueue(key);
 			toolGroupCache.Add(key, toolGroup);
 			FileInfo fi = new FileInfo(key);
-			toolGroupLastAccessTime.Add(key, fi.LastAccessTime);
+			toolGroupLastAccessTime.Add(key, fi.LastWriteTime);
 		}
 
 		private void ReCacheToolGroup(string key, EllalinToolGroup toolGroup)
@@ -391,7 +391,7 @@ namespace Ellalin.Metrology.Vision.Cognex
 
 			toolGroupCache[key] = toolGroup;
 			FileInfo fi = new FileInfo(key);
-			toolGroupLastAccessTime[key] = fi.LastAccessTime;
+			toolGroupLastAccessTime[key] = fi.LastWriteTime;
 		}
 
 		/// <summary>

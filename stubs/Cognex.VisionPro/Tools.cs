@@ -6,6 +6,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
 using System.Runtime.Serialization;
+using System.Runtime.Serialization.Formatters.Binary;
 
 namespace Cognex.VisionPro
 {
@@ -138,13 +139,15 @@ namespace Cognex.VisionPro
 
         protected CogToolBase(SerializationInfo info, StreamingContext context)
         {
-            List<string> saved = new List<string>();
-            foreach (SerializationEntry entry in info)
-                saved.Add(entry.Name);
+            MemoryStream block = new MemoryStream((byte[])info.GetValue("Fields", typeof(byte[])));
+            object[] saved = (object[])NewBlockFormatter(context).Deserialize(block);
+            string[] names = (string[])saved[0];
+            object[] values = (object[])saved[1];
             foreach (FieldInfo field in InstanceFields())
             {
-                if (saved.Contains(Key(field)))
-                    field.SetValue(this, info.GetValue(Key(field), field.FieldType));
+                int index = Array.IndexOf(names, Key(field));
+                if (index >= 0)
+                    field.SetValue(this, values[index]);
             }
         }
 
@@ -260,11 +263,17 @@ namespace Cognex.VisionPro
         {
         }
 
+        /// <summary>
+        /// Writes the fields into a self-contained block, so that the serialization constructor of a tool
+        /// nested in other objects finds them whole, whatever order the outer formatter completes objects in.
+        /// </summary>
         public virtual void GetObjectData(SerializationInfo info, StreamingContext context)
         {
             CogSerializationOptionsConstants options = context.Context is CogSerializationOptionsConstants
                 ? (CogSerializationOptionsConstants)context.Context
                 : CogSerializationOptionsConstants.All;
+            ArrayList names = new ArrayList();
+            ArrayList values = new ArrayList();
             foreach (FieldInfo field in InstanceFields())
             {
                 CogSerializationOptionsAttribute saveWhen = (CogSerializationOptionsAttribute)
@@ -274,8 +283,19 @@ namespace Cognex.VisionPro
                     || (saveWhen != null && (saveWhen.Options & options) == 0)
                     || (value != null && !value.GetType().IsSerializable))
                     continue;
-                info.AddValue(Key(field), value, field.FieldType);
+                names.Add(Key(field));
+                values.Add(value);
             }
+            MemoryStream block = new MemoryStream();
+            NewBlockFormatter(context).Serialize(block, new object[] { names.ToArray(typeof(string)), values.ToArray() });
+            info.AddValue("Fields", block.ToArray());
+        }
+
+        private static IFormatter NewBlockFormatter(StreamingContext context)
+        {
+            BinaryFormatter formatter = new BinaryFormatter();
+            formatter.Context = context;
+            return formatter;
         }
 
         private IEnumerable<FieldInfo> InstanceFields()
