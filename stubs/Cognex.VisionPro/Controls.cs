@@ -37,8 +37,6 @@ namespace Cognex.VisionPro
         private CogToolBase subject;
         private string filename;
 
-        public event EventHandler FilenameChanged;
-
         public CogToolEditControlBaseV2()
         {
             tbrButtons.ImageList = imlButtons;
@@ -99,8 +97,6 @@ namespace Cognex.VisionPro
 
         protected virtual void OnFilenameChanged(EventArgs e)
         {
-            if (FilenameChanged != null)
-                FilenameChanged(this, e);
         }
 
         protected virtual void tbrButtons_ButtonClick(object sender, ToolBarButtonClickEventArgs e)
@@ -175,7 +171,7 @@ namespace Cognex.VisionPro
                     return;
                 try
                 {
-                    SetSubject((CogToolBase)Load(dialog.FileName));
+                    SetSubject((CogToolBase)LoadSaved(dialog.FileName));
                     Filename = dialog.FileName;
                 }
                 catch (Exception ex)
@@ -185,7 +181,7 @@ namespace Cognex.VisionPro
             }
         }
 
-        private static object Load(string path)
+        private static object LoadSaved(string path)
         {
             try
             {

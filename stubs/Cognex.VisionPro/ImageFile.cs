@@ -21,13 +21,6 @@ namespace Cognex.VisionPro.ImageFile
     {
         private static readonly string[] Extensions = { ".bmp", ".png", ".jpg", ".jpeg", ".tif", ".tiff" };
         private ArrayList images = new ArrayList();
-        private string fileName;
-
-        public string FileName
-        {
-            get { return fileName; }
-        }
-
         public int Count
         {
             get { return images.Count; }
@@ -62,7 +55,6 @@ namespace Cognex.VisionPro.ImageFile
                 throw new CogFileOpenException("Could not open image file " + path, ex);
             }
             images = read;
-            fileName = path;
         }
 
         private static CogImage8Grey ToGrey(Bitmap bitmap)

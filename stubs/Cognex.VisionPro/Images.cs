@@ -16,10 +16,6 @@ namespace Cognex.VisionPro
         private int height;
         private byte[] pixels;
 
-        public CogImage8Grey()
-        {
-        }
-
         public CogImage8Grey(int width, int height)
         {
             this.width = width;

@@ -17,10 +17,7 @@ namespace Cognex.VisionPro
     public interface ICogRecord
     {
         string RecordKey { get; }
-        Type ContentType { get; }
-        CogRecordUsageConstants RecordUsage { get; }
         object Content { get; }
-        string Annotation { get; }
         CogRecords SubRecords { get; }
     }
 
@@ -32,19 +29,11 @@ namespace Cognex.VisionPro
             object content, string annotation)
         {
             RecordKey = key;
-            ContentType = contentType;
-            RecordUsage = usage;
-            IsInteractive = isInteractive;
             Content = content;
-            Annotation = annotation;
         }
 
         public string RecordKey { get; private set; }
-        public Type ContentType { get; private set; }
-        public CogRecordUsageConstants RecordUsage { get; private set; }
-        public bool IsInteractive { get; private set; }
         public object Content { get; private set; }
-        public string Annotation { get; private set; }
         public CogRecords SubRecords { get { return subRecords; } }
     }
 

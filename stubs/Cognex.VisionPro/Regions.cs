@@ -18,7 +18,6 @@ namespace Cognex.VisionPro
     [Flags]
     public enum CogRectangleDOFConstants
     {
-        None = 0,
         Position = 1,
         Size = 2,
         Rotation = 4,
@@ -52,22 +51,14 @@ namespace Cognex.VisionPro
             set { x = value; }
         }
 
-        public double Y
-        {
-            get { return y; }
-            set { y = value; }
-        }
-
         public double Width
         {
             get { return width; }
-            set { width = value; }
         }
 
         public double Height
         {
             get { return height; }
-            set { height = value; }
         }
 
         public double CenterX

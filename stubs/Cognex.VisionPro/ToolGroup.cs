@@ -124,14 +124,7 @@ namespace Cognex.VisionPro.Implementation
     {
         public CogDefaultToolOutputTerminalAttribute(int display, string path, string name)
         {
-            Display = display;
-            Path = path;
-            Name = name;
         }
-
-        public int Display { get; private set; }
-        public string Path { get; private set; }
-        public string Name { get; private set; }
     }
 }
 

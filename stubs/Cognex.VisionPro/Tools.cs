@@ -56,11 +56,9 @@ namespace Cognex.VisionPro
 
     public interface ICogTool
     {
-        string Name { get; set; }
-        void Run();
     }
 
-    /// <summary>Keyed values of a tool; raises Changed when an entry is set or removed.</summary>
+    /// <summary>Keyed values of a tool; raises Changed when an entry is set.</summary>
     [Serializable]
     public class CogDictionary
     {
@@ -77,17 +75,6 @@ namespace Cognex.VisionPro
                 entries[key] = value;
                 OnChanged();
             }
-        }
-
-        public bool ContainsKey(string key)
-        {
-            return entries.ContainsKey(key);
-        }
-
-        public void Remove(string key)
-        {
-            entries.Remove(key);
-            OnChanged();
         }
 
         internal CogDictionary Copy()
