@@ -4,7 +4,6 @@ using System.Runtime.Serialization.Formatters.Binary;
 using System.Runtime.Serialization.Formatters.Soap;
 using Cognex.VisionPro;
 using Cognex.VisionPro.Exceptions;
-using Cognex.VisionPro.ImageFile;
 using Ellalin.Metrology.Vision.Cognex;
 using Ellalin.Metrology.Vision.Interfaces;
 using Instrument;
@@ -22,10 +21,7 @@ namespace Tests
         static EllalinImageSourceTool FileTool(string path)
         {
             EllalinImageSourceTool tool = new EllalinImageSourceTool();
-            tool.ImageSourceProvider = null;
-            CogImageFile file = new CogImageFile();
-            file.Open(path, CogImageFileModeConstants.Read);
-            tool.RunParams.ImageFileTool.Operator = file;
+            Images.ReadFrom(tool, path);
             return tool;
         }
 

@@ -3,6 +3,8 @@ using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
 using Cognex.VisionPro;
+using Cognex.VisionPro.ImageFile;
+using Ellalin.Metrology.Vision.Cognex;
 
 namespace Tests
 {
@@ -57,6 +59,15 @@ namespace Tests
                 }
             }
             return path;
+        }
+
+        /// <summary>Puts the tool in ImageFile mode, reading the file, as its Source tab does.</summary>
+        public static void ReadFrom(EllalinImageSourceTool tool, string path)
+        {
+            tool.ImageSourceProvider = null;
+            CogImageFile file = new CogImageFile();
+            file.Open(path, CogImageFileModeConstants.Read);
+            tool.RunParams.ImageFileTool.Operator = file;
         }
 
         public static int[] Levels(CogImage8Grey image)

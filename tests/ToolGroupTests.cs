@@ -4,7 +4,6 @@ using System.IO;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Runtime.Serialization.Formatters.Soap;
 using Cognex.VisionPro;
-using Cognex.VisionPro.ImageFile;
 using Cognex.VisionPro.ImageProcessing;
 using Cognex.VisionPro.Implementation.Internal;
 using Ellalin.Metrology.Vision.Cognex;
@@ -19,11 +18,7 @@ namespace Tests
         static EllalinToolGroup RunGroup()
         {
             EllalinToolGroup group = new EllalinToolGroup();
-            EllalinImageSourceTool tool = group.ImageSourceTools[0];
-            tool.ImageSourceProvider = null;
-            CogImageFile file = new CogImageFile();
-            file.Open(Images.Write(2, 2, (x, y) => 60), CogImageFileModeConstants.Read);
-            tool.RunParams.ImageFileTool.Operator = file;
+            Images.ReadFrom(group.ImageSourceTools[0], Images.Write(2, 2, (x, y) => 60));
             CogToolTerminals.SetToolOutputTerminals(group, new[] { CogToolTerminals.FormatTerminal(OutputPath, "Image") });
             group.Run();
             return group;
