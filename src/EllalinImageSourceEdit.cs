@@ -379,21 +379,14 @@ namespace Ellalin.Metrology.Vision.Cognex
 		{
 			if (Subject != null)
 			{
-				// The check boxes are only ever checked here. A flag that is clear leaves its box
-				// as it was.
+				// The check boxes show the tool's histogram flags.
 				EllalinImageSourceCurrentRecordConstants currentConstants = Subject.CurrentRecordEnable;
 				EllalinImageSourceLastRunRecordConstants resultConstants = Subject.LastRunRecordEnable;
 
-				if ((currentConstants & EllalinImageSourceCurrentRecordConstants.Histogram)
-					== EllalinImageSourceCurrentRecordConstants.Histogram)
-				{
-					cbShowCurrentHistogram.Checked = true;
-				}
-				if ((resultConstants & EllalinImageSourceLastRunRecordConstants.Histogram)
-						== EllalinImageSourceLastRunRecordConstants.Histogram)
-				{
-					cbShowLastHistogram.Checked = true;
-				}
+				cbShowCurrentHistogram.Checked = (currentConstants & EllalinImageSourceCurrentRecordConstants.Histogram)
+					== EllalinImageSourceCurrentRecordConstants.Histogram;
+				cbShowLastHistogram.Checked = (resultConstants & EllalinImageSourceLastRunRecordConstants.Histogram)
+						== EllalinImageSourceLastRunRecordConstants.Histogram;
 			}
 		}
 
@@ -409,15 +402,14 @@ namespace Ellalin.Metrology.Vision.Cognex
 			// I don't want to get the image source object
 			// just the image source provider
 
-			if (Subject != null)
-				imageSourceProvider = Subject.ImageSourceProvider;
+			imageSourceProvider = Subject != null ? Subject.ImageSourceProvider : null;
+			this.cbImageSourceSelect.Items.Clear();
 
 			if (imageSourceProvider == null)
 			{
+				UpdateGUI();
 				return;
 			}
-
-			this.cbImageSourceSelect.Items.Clear();
 
 			foreach (IEllalinImageSource source in imageSourceProvider.ImageSources)
 			{
@@ -466,26 +458,29 @@ namespace Ellalin.Metrology.Vision.Cognex
 			CogImageFile imageFile = new CogImageFile();
 			try
 			{
-				// Unknown extensions and open failures are only reported to the user.
-				// ArgumentException is rethrown to the caller.
+				// Unknown extensions and open failures are reported to the user, and the tool
+				// keeps its image file. ArgumentException is rethrown to the caller.
 				imageFile.Open(fileName, CogImageFileModeConstants.Read);
 			}
 			catch(CogImageFileUnknownImageFileExtensionException ex) 
 			{
 				MessageBox.Show(ex.Message, "Error");
+				return;
 			}
 			catch( CogFileOpenException ex) 
 			{
 				MessageBox.Show(ex.Message, "Error");
+				return;
 			}
 			catch (ArgumentException)
 			{
 				throw;
 			}
 
-			// The image file operator is replaced after any attempt to open, including a failed
-			// one.
-			Subject.RunParams.ImageFileTool.Operator = imageFile;
+			// The image file operator is replaced only by a file that opened, and only when a
+			// tool is loaded.
+			if (Subject != null)
+				Subject.RunParams.ImageFileTool.Operator = imageFile;
 		}
 
 		private OpenFileDialog NewImageOpenFileDialog()

@@ -139,6 +139,7 @@ namespace Ellalin.Metrology.Vision.Cognex
 		[CogSerializationOptions(CogSerializationOptionsConstants.OutputImages)]
 		private CogImage8Grey outputImage;
 
+		[NonSerialized]
 		private IEllalinImageSourceProvider imageSourceProvider;
 
 		private EllalinImageSource imageSource;
@@ -334,7 +335,7 @@ namespace Ellalin.Metrology.Vision.Cognex
 					// reconnect to the original index
 					int sourceIndex = imageSource.SourceParams.SelectedIndex;
 					imageSource.SourceMode = EllalinImageSourceModes.ImageSourceProvider;
-					if (sourceIndex > 0)
+					if (sourceIndex >= 0)
 					{
 						if(sourceIndex < imageSourceProvider.ImageSources.Count)
 						{
@@ -585,6 +586,10 @@ namespace Ellalin.Metrology.Vision.Cognex
 			imageSource.ImageFileTool.Run();
 			// We should have an image result now
 			InputImage = (CogImage8Grey)imageSource.ImageFileTool.OutputImage;
+			if (inputImage == null)
+			{
+				throw new CogOperatorNoInputImageException();
+			}
 			outputImage = inputImage.Copy();
 			foundImage = true;
 			return foundImage;

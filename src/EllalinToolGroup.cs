@@ -38,10 +38,16 @@ namespace Ellalin.Metrology.Vision.Cognex
         }
 
         public EllalinToolGroup(EllalinToolGroup otherTool) 
-            : this(new EllalinImageSourceTool())
+            : base(otherTool)
         {
-            BindToToolsEvents();
+            InitializeComponent();
 
+            resultKeys = new StringCollection();
+            inputKeys = new StringCollection();
+
+            BindToToolsEvents();
+            // The copied terminals give the keys.
+            UserData_Changed(this, null);
         }
 
         public EllalinToolGroup(SerializationInfo info, StreamingContext context)
@@ -170,7 +176,7 @@ namespace Ellalin.Metrology.Vision.Cognex
             }
 
             if ((val == null) ||
-                (!returnType.Equals(typeof(object))) && (!returnType.Equals(val.GetType())))
+                (!returnType.Equals(typeof(object))) && (!returnType.IsInstanceOfType(val)))
             {
                 throw new InvalidOperationException("result");
             }
@@ -209,49 +215,38 @@ namespace Ellalin.Metrology.Vision.Cognex
             if (inputTerminals == null)
                 return;
 
-            // Lets assume that our current lists our in sync.
-            if (inputTerminals.Length == inputKeys.Count)
-                return;
-
             // Construct a new clean string collection.
             StringCollection newInputTerminals = new StringCollection();
             foreach (string input in inputTerminals)
                 newInputTerminals.Add(CogToolTerminals.GetTerminalPath(input));
 
-            // Something's changed.
-            if (inputKeys.Count < newInputTerminals.Count)
+            // find out what we need to add.
+            for (int i = 0; (i < newInputTerminals.Count); i++)
             {
-                // find out what we need to add.
-                for (int i = 0; (i < newInputTerminals.Count); i++)
+                if (!inputKeys.Contains(newInputTerminals[i]))
                 {
-                    if (!inputKeys.Contains(newInputTerminals[i]))
-                    {
-                        inputKeys.Add(newInputTerminals[i]);
-                        OnInputAdded(new EllalinToolGroupEventArgs<string>(0, (string)newInputTerminals[i]));
-                        break;
-                    }
+                    inputKeys.Add(newInputTerminals[i]);
+                    OnInputAdded(new EllalinToolGroupEventArgs<string>(0, (string)newInputTerminals[i]));
                 }
             }
-            else
+
+            // find out what got removed.
+            for (int i = 0; (i < inputKeys.Count); i++)
             {
-                // find out what got removed.
-                for (int i = 0; (i < inputKeys.Count); i++)
+                // we need to remove it.
+                if (!newInputTerminals.Contains(inputKeys[i]))
                 {
-                    // we need to remove it.
-                    if (!newInputTerminals.Contains(inputKeys[i]))
-                    {
-                        EllalinToolGroupEventArgs<string> e = new EllalinToolGroupEventArgs<string>(0, inputKeys[i]);
-                        inputKeys.Remove(inputKeys[i]);
-                        OnInputRemoved(e);
-                        break;
-                    }
+                    EllalinToolGroupEventArgs<string> e = new EllalinToolGroupEventArgs<string>(0, inputKeys[i]);
+                    inputKeys.Remove(inputKeys[i]);
+                    OnInputRemoved(e);
+                    i--;
                 }
             }
         }
 
         /// <summary>
-        /// Find out if we have more or less tool output terminals than our
-        /// result keys and adjust accordingly.
+        /// Add the result keys of new tool output terminals and remove those
+        /// of terminals that are gone.
         /// </summary>
         private void AddRemoveToolOutputTerminals()
         {
@@ -267,39 +262,26 @@ namespace Ellalin.Metrology.Vision.Cognex
             foreach (string terminal in terminals)
                 newTerminals.Add(CogToolTerminals.GetTerminalPath(terminal));
 
-            int countMismatch = this.resultKeys.Count;
-
-            // Lets assume that our current lists our in sync.
-            if (countMismatch == newTerminals.Count)
-                return;
-
-            // Something's changed.
-            if (countMismatch < newTerminals.Count)
+            // find out what we need to add.
+            for (int i = 0; (i < newTerminals.Count); i++)
             {
-                // find out what we need to add.
-                for (int i = 0; (i < newTerminals.Count); i++)
+                if (!resultKeys.Contains(newTerminals[i]))
                 {
-                    if (!resultKeys.Contains(newTerminals[i]))
-                    {
-                        resultKeys.Add(newTerminals[i]);
-                        OnResultAdded(new EllalinToolGroupEventArgs<string>(0, (string)newTerminals[i]));
-                        break;
-                    }
+                    resultKeys.Add(newTerminals[i]);
+                    OnResultAdded(new EllalinToolGroupEventArgs<string>(0, (string)newTerminals[i]));
                 }
             }
-            else
+
+            // find out what got removed.
+            for (int i = 0; (i < resultKeys.Count); i++)
             {
-                // find out what got removed.
-                for (int i = 0; (i < resultKeys.Count); i++)
+                // we need to remove it.
+                if (!newTerminals.Contains(resultKeys[i]))
                 {
-                    // we need to remove it.
-                    if (!newTerminals.Contains(resultKeys[i]))
-                    {
-                        EllalinToolGroupEventArgs<string> e = new EllalinToolGroupEventArgs<string>(0, resultKeys[i]);
-                        resultKeys.Remove(resultKeys[i]);
-                        OnResultRemoved(e);
-                        break;
-                    }
+                    EllalinToolGroupEventArgs<string> e = new EllalinToolGroupEventArgs<string>(0, resultKeys[i]);
+                    resultKeys.Remove(resultKeys[i]);
+                    OnResultRemoved(e);
+                    i--;
                 }
             }
         }

@@ -284,7 +284,9 @@ namespace Ellalin.Metrology.Vision.Cognex
 					{
 						cacheToolGroupsMaxReached = true;
 						string pathToDispose = toolGroupQueue.Dequeue();
-						toolGroupCache[pathToDispose].Dispose();
+						// The displayed group stays usable until another replaces it.
+						if (toolGroupCache[pathToDispose] != Subject)
+							toolGroupCache[pathToDispose].Dispose();
 						toolGroupCache.Remove(pathToDispose);
 						toolGroupLastAccessTime.Remove(pathToDispose);
 					}
@@ -389,6 +391,7 @@ namespace Ellalin.Metrology.Vision.Cognex
 				throw new ArgumentNullException("toolGroup");
 			}
 
+			toolGroupCache[key].Dispose();
 			toolGroupCache[key] = toolGroup;
 			FileInfo fi = new FileInfo(key);
 			toolGroupLastAccessTime[key] = fi.LastWriteTime;

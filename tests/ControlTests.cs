@@ -78,6 +78,11 @@ namespace Tests
                 Click(edit, "Run");
                 Assert.Equal(CogToolResultConstants.Accept, tool.RunResult);
                 Assert.Equal("Accept", Field<StatusBarPanel>(edit, "sbpStatusCode").Text);
+
+                edit.Subject = null;
+                edit.Subject = new EllalinImageSourceTool();
+                Assert.Empty(sources.Items);
+                Assert.True(Field<Button>(edit, "btnChooseImageDatabase").Enabled);
             }
         }
 
@@ -123,9 +128,11 @@ namespace Tests
             EllalinImageSourceEdit edit = new EllalinImageSourceEdit();
             using (Show(edit))
             {
+                MethodInfo openImageFile = typeof(EllalinImageSourceEdit).GetMethod("OpenImageFile", BindingFlags.Instance | BindingFlags.NonPublic);
+                string image = Images.Write(2, 1, (x, y) => 77);
+                openImageFile.Invoke(edit, new object[] { image });
                 edit.Subject = tool;
-                typeof(EllalinImageSourceEdit).GetMethod("OpenImageFile", BindingFlags.Instance | BindingFlags.NonPublic)
-                    .Invoke(edit, new object[] { Images.Write(2, 1, (x, y) => 77) });
+                openImageFile.Invoke(edit, new object[] { image });
                 Click(edit, "Run");
                 Assert.Equal(CogToolResultConstants.Accept, tool.RunResult);
 

@@ -64,6 +64,9 @@ namespace Tests
 
             tool.RunParams.SourceParams.SelectedIndex = 0;
             Assert.Same(provider.ImageSources[0], provider.SelectedImageSource);
+            provider.SelectedImageSource = provider.ImageSources[1];
+            tool.ImageSourceProvider = provider;
+            Assert.Same(provider.ImageSources[0], provider.SelectedImageSource);
         }
 
         [Fact]

@@ -62,17 +62,27 @@ namespace Tests
             group.InputAdded += (sender, e) => events.Add("input+ " + e.Value);
             group.InputRemoved += (sender, e) => events.Add("input- " + e.Value);
 
-            CogToolTerminals.SetToolOutputTerminals(group, new[] { CogToolTerminals.FormatTerminal(OutputPath, "Image") });
-            Assert.Equal(new[] { OutputPath }, ToArray(group.ResultKeys));
-            CogToolTerminals.SetToolInputTerminals(group, new[] { CogToolTerminals.FormatTerminal("Tools[0].Region", "Region") });
+            CogToolTerminals.SetToolOutputTerminals(group, Terminals(OutputPath, "Tools[0].InputImage"));
+            Assert.Equal(new[] { OutputPath, "Tools[0].InputImage" }, ToArray(group.ResultKeys));
+            CogToolTerminals.SetToolInputTerminals(group, Terminals("Tools[0].Region"));
             Assert.Equal(new[] { "Tools[0].Region" }, ToArray(group.InputKeys));
+            CogToolTerminals.SetToolOutputTerminals(group, Terminals(OutputPath, "Tools[0].Name"));
+            CogToolTerminals.SetToolInputTerminals(group, Terminals("Tools[0].Name"));
+            Assert.Equal(new[] { OutputPath, "Tools[0].Name" }, ToArray(group.ResultKeys));
+            Assert.Equal(new[] { "Tools[0].Name" }, ToArray(group.InputKeys));
             CogToolTerminals.SetToolOutputTerminals(group, new string[0]);
             CogToolTerminals.SetToolInputTerminals(group, new string[0]);
 
             Assert.Empty(group.ResultKeys);
             Assert.Empty(group.InputKeys);
-            Assert.Equal(new[] { "result+ " + OutputPath, "input+ Tools[0].Region", "result- " + OutputPath,
-                "input- Tools[0].Region" }, events);
+            Assert.Equal(new[] { "result+ " + OutputPath, "result+ Tools[0].InputImage", "input+ Tools[0].Region",
+                "result+ Tools[0].Name", "result- Tools[0].InputImage", "input+ Tools[0].Name", "input- Tools[0].Region",
+                "result- " + OutputPath, "result- Tools[0].Name", "input- Tools[0].Name" }, events);
+        }
+
+        static string[] Terminals(params string[] paths)
+        {
+            return Array.ConvertAll(paths, path => CogToolTerminals.FormatTerminal(path, path));
         }
 
         static string[] ToArray(System.Collections.Specialized.StringCollection keys)
@@ -105,8 +115,26 @@ namespace Tests
 
             Assert.Throws<ArgumentException>(() => EllalinToolGroup.GetOutputTerminalValue(group, "Tools[0].NoSuchMember", ref value));
             Assert.Throws<ArgumentException>(() => EllalinToolGroup.GetOutputTerminalValue(group, "", ref value));
-            Assert.Throws<InvalidOperationException>(() => EllalinToolGroup.GetOutputTerminalValue(group, "Tools[0].Region", ref value));
+            Assert.Throws<InvalidOperationException>(() => EllalinToolGroup.GetOutputTerminalValue(new EllalinToolGroup(), "Tools[0].Region", ref value));
+            EllalinToolGroup.GetOutputTerminalValue(group, "Tools[0].Region", ref value);
+            Assert.Same(group.ImageSourceTools[0].Region, value);
             Assert.Throws<InvalidOperationException>(() => EllalinToolGroup.GetOutputTerminalValue(new EllalinToolGroup(), OutputPath, ref value));
+        }
+
+        [Fact]
+        public void CopiedGroupHoldsCopiesOfItsToolsAndRaisesEachEventOnce()
+        {
+            EllalinToolGroup group = RunGroup();
+
+            EllalinToolGroup copy = (EllalinToolGroup)((ICloneable)group).Clone();
+            int added = 0;
+            copy.ToolAdded += (sender, e) => added++;
+            copy.Tools.Add(new EllalinImageSourceTool());
+
+            Assert.Equal(1, added);
+            Assert.NotSame(group.ImageSourceTools[0], copy.ImageSourceTools[0]);
+            Assert.Equal(Images.Levels(group.ImageSourceTools[0].OutputImage), Images.Levels(copy.ImageSourceTools[0].OutputImage));
+            Assert.Equal(new[] { OutputPath }, ToArray(copy.ResultKeys));
         }
 
         [Theory]

@@ -83,6 +83,14 @@ namespace Cognex.VisionPro.ToolGroup
         {
         }
 
+        /// <summary>A group holding copies of the other group's tools.</summary>
+        public CogToolGroup(CogToolGroup other)
+            : base(other)
+        {
+            foreach (CogToolBase tool in other.tools)
+                tools.Add((CogToolBase)((ICloneable)tool).Clone());
+        }
+
         protected CogToolGroup(SerializationInfo info, StreamingContext context)
             : base(info, context)
         {

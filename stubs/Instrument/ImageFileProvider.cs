@@ -9,6 +9,7 @@ using Ellalin.Metrology.Vision.Interfaces;
 
 namespace Instrument
 {
+    [Serializable]
     public class ImageFileProvider : IEllalinImageSourceProvider
     {
         private readonly List<IEllalinImageSource> imageSources = new List<IEllalinImageSource>();
@@ -29,6 +30,7 @@ namespace Instrument
         public IEllalinImageSource SelectedImageSource { get; set; }
     }
 
+    [Serializable]
     public class ImageFileSource : IEllalinImageSource
     {
         private readonly string path;
