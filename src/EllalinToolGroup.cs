@@ -175,8 +175,7 @@ namespace Ellalin.Metrology.Vision.Cognex
                 throw new InvalidOperationException("result", ex);
             }
 
-            if ((val == null) ||
-                (!returnType.Equals(typeof(object))) && (!returnType.IsInstanceOfType(val)))
+            if ((val == null) || (!returnType.IsInstanceOfType(val)))
             {
                 throw new InvalidOperationException("result");
             }
