@@ -261,24 +261,25 @@ namespace Ellalin.Metrology.Vision.Cognex
 		public void LoadEllalinToolGroup(string path, bool showMessageOnError)
 		{
 			EllalinToolGroup toolGroup = null;
-			if (cacheToolGroups && toolGroupCache.ContainsKey(path))
+			// Both loads share the error handling below.
+			try
 			{
-				FileInfo fi = new FileInfo(path);
-				if (toolGroupLastAccessTime[path] != fi.LastWriteTime)
+				if (cacheToolGroups && toolGroupCache.ContainsKey(path))
 				{
-					// File is different, reload.
-					toolGroup = EllalinToolGroup.LoadTool(path);
-					ReCacheToolGroup(path, toolGroup);
+					FileInfo fi = new FileInfo(path);
+					if (toolGroupLastAccessTime[path] != fi.LastWriteTime)
+					{
+						// File is different, reload.
+						toolGroup = EllalinToolGroup.LoadTool(path);
+						ReCacheToolGroup(path, toolGroup);
+					}
+					else
+					{
+						// File is the same; use it.
+						toolGroup = toolGroupCache[path];
+					}
 				}
 				else
-				{
-					// File is the same; use it.
-					toolGroup = toolGroupCache[path];
-				}
-			}
-			else
-			{
-				try
 				{
 					if (cacheToolGroups && toolGroupQueue.Count == MaxToolGroupCacheSize)
 					{
@@ -292,15 +293,15 @@ namespace Ellalin.Metrology.Vision.Cognex
 					}
 					toolGroup = EllalinToolGroup.LoadTool(path);
 				}
-				catch (InvalidOperationException ex)
+			}
+			catch (InvalidOperationException ex)
+			{
+				if (showMessageOnError)
 				{
-					if (showMessageOnError)
-					{
-						MessageBox.Show("Unable to load tool group.", "Error");
-						return;
-					}
-					throw ex;
+					MessageBox.Show("Unable to load tool group.", "Error");
+					return;
 				}
+				throw ex;
 			}
 
 			if (cacheToolGroups)
@@ -333,6 +334,15 @@ namespace Ellalin.Metrology.Vision.Cognex
 
 		private void ConfigureToolGroupCaching(bool enable)
 		{
+			// The groups cached so far are released; the displayed one stays usable.
+			if (toolGroupCache != null)
+			{
+				foreach (EllalinToolGroup cachedToolGroup in toolGroupCache.Values)
+				{
+					if (cachedToolGroup != Subject)
+						cachedToolGroup.Dispose();
+				}
+			}
 			cacheToolGroups = enable;
 			if (cacheToolGroups)
 			{
