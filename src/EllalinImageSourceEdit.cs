@@ -415,8 +415,15 @@ namespace Ellalin.Metrology.Vision.Cognex
 			{
 				this.cbImageSourceSelect.Items.Add(source.Text);
 			}
-			if (cbImageSourceSelect.Items.Count > 0)
+			// As in the tool, an index past the provider's sources selects none; the controls
+			// are still set up for the provider.
+			if (Subject.RunParams.SourceParams.SelectedIndex < cbImageSourceSelect.Items.Count)
 				this.cbImageSourceSelect.SelectedIndex = Subject.RunParams.SourceParams.SelectedIndex;
+			else
+			{
+				UpdateGUIForSelectedImageSource();
+				UpdateGUI();
+			}
 		}
 
 		private void btnChooseImageDatabase_Click(object sender, EventArgs e)

@@ -83,6 +83,14 @@ namespace Tests
                 edit.Subject = new EllalinImageSourceTool();
                 Assert.Empty(sources.Items);
                 Assert.True(Field<Button>(edit, "btnChooseImageDatabase").Enabled);
+
+                EllalinImageSourceTool pastTheSources = new EllalinImageSourceTool();
+                pastTheSources.RunParams.SourceParams.SelectedIndex = 2;
+                pastTheSources.ImageSourceProvider = provider;
+                edit.Subject = pastTheSources;
+                Assert.Equal(2, sources.Items.Count);
+                Assert.Equal(-1, sources.SelectedIndex);
+                Assert.True(sources.Enabled);
             }
         }
 
