@@ -27,7 +27,7 @@ namespace Ellalin.Metrology.Vision.Cognex
 		private OpenFileDialog ofdEllalinToolGroup;
 		private bool cacheToolGroups;
 		private Dictionary<string, EllalinToolGroup> toolGroupCache;
-		private Dictionary<string, DateTime> toolGroupLastAccessTime;
+		private Dictionary<string, DateTime> toolGroupLastWriteTime;
 		private Queue<string> toolGroupQueue;
 		private bool cacheToolGroupsMaxReached;
 
@@ -267,7 +267,7 @@ namespace Ellalin.Metrology.Vision.Cognex
 				if (cacheToolGroups && toolGroupCache.ContainsKey(path))
 				{
 					FileInfo fi = new FileInfo(path);
-					if (toolGroupLastAccessTime[path] != fi.LastWriteTime)
+					if (toolGroupLastWriteTime[path] != fi.LastWriteTime)
 					{
 						// File is different, reload.
 						toolGroup = EllalinToolGroup.LoadTool(path);
@@ -289,7 +289,7 @@ namespace Ellalin.Metrology.Vision.Cognex
 						if (toolGroupCache[pathToDispose] != Subject)
 							toolGroupCache[pathToDispose].Dispose();
 						toolGroupCache.Remove(pathToDispose);
-						toolGroupLastAccessTime.Remove(pathToDispose);
+						toolGroupLastWriteTime.Remove(pathToDispose);
 					}
 					toolGroup = EllalinToolGroup.LoadTool(path);
 				}
@@ -348,14 +348,14 @@ namespace Ellalin.Metrology.Vision.Cognex
 			{
 				toolGroupCache = new Dictionary<string, EllalinToolGroup>(MaxToolGroupCacheSize);
 				toolGroupQueue = new Queue<string>(MaxToolGroupCacheSize);
-				toolGroupLastAccessTime = new Dictionary<string, DateTime>(MaxToolGroupCacheSize);
+				toolGroupLastWriteTime = new Dictionary<string, DateTime>(MaxToolGroupCacheSize);
 			}
 			else
 			{
 				// Don't autoclear here, since that would generate loading of an unwanted toolgroup.
 				toolGroupCache = null;
 				toolGroupQueue = null;
-				toolGroupLastAccessTime = null;
+				toolGroupLastWriteTime = null;
 			}
 		}
 
@@ -382,7 +382,7 @@ namespace Ellalin.Metrology.Vision.Cognex
 			toolGroupQueue.Enqueue(key);
 			toolGroupCache.Add(key, toolGroup);
 			FileInfo fi = new FileInfo(key);
-			toolGroupLastAccessTime.Add(key, fi.LastWriteTime);
+			toolGroupLastWriteTime.Add(key, fi.LastWriteTime);
 		}
 
 		private void ReCacheToolGroup(string key, EllalinToolGroup toolGroup)
@@ -404,7 +404,7 @@ namespace Ellalin.Metrology.Vision.Cognex
 			toolGroupCache[key].Dispose();
 			toolGroupCache[key] = toolGroup;
 			FileInfo fi = new FileInfo(key);
-			toolGroupLastAccessTime[key] = fi.LastWriteTime;
+			toolGroupLastWriteTime[key] = fi.LastWriteTime;
 		}
 
 		/// <summary>
