@@ -58,7 +58,6 @@ namespace Ellalin.Metrology.Vision.Cognex
 		{
 			this.components = new Container();
 			this.AutoScaleMode = AutoScaleMode.Font;
-			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(EllalinToolGroupEdit));
 			this.ofdEllalinToolGroup = new OpenFileDialog();
 			((ISupportInitialize)(this.sbpIcon)).BeginInit();
 			((ISupportInitialize)(this.sbpStatusCode)).BeginInit();
