@@ -225,7 +225,7 @@ namespace Ellalin.Metrology.Vision.Cognex
                 if (!inputKeys.Contains(newInputTerminals[i]))
                 {
                     inputKeys.Add(newInputTerminals[i]);
-                    OnInputAdded(new EllalinToolGroupEventArgs<string>(0, (string)newInputTerminals[i]));
+                    OnInputAdded(new EllalinToolGroupEventArgs<string>(0, newInputTerminals[i]));
                 }
             }
 
@@ -267,7 +267,7 @@ namespace Ellalin.Metrology.Vision.Cognex
                 if (!resultKeys.Contains(newTerminals[i]))
                 {
                     resultKeys.Add(newTerminals[i]);
-                    OnResultAdded(new EllalinToolGroupEventArgs<string>(0, (string)newTerminals[i]));
+                    OnResultAdded(new EllalinToolGroupEventArgs<string>(0, newTerminals[i]));
                 }
             }
 
