@@ -320,10 +320,10 @@ namespace Ellalin.Metrology.Vision.Cognex
 
         }
 
-        protected virtual void OnToolRemoved(EllalinToolGroupEventArgs<CogToolBase> z)
+        protected virtual void OnToolRemoved(EllalinToolGroupEventArgs<CogToolBase> e)
         {
             if (ToolRemoved != null)
-                ToolRemoved.Invoke(this, z);
+                ToolRemoved.Invoke(this, e);
         }
 
         void Tools_InsertedItem(object sender, CogCollectionInsertEventArgs e)
