@@ -165,19 +165,19 @@ namespace Ellalin.Metrology.Vision.Cognex
 
 		}
 
-		private void EnableImageSourceProviderGUIElements(bool p)
+		private void EnableImageSourceProviderGUIElements(bool enable)
 		{
-			rbEqualize.Enabled =		p;
-			rbPeakValley.Enabled =		p;
-			rbPercent.Enabled =			p;
-			lbLowPercent.Enabled =		p;
-			lbHighPercent.Enabled =		p;
-			gbPercent.Enabled =			p;
+			rbEqualize.Enabled =		enable;
+			rbPeakValley.Enabled =		enable;
+			rbPercent.Enabled =			enable;
+			lbLowPercent.Enabled =		enable;
+			lbHighPercent.Enabled =		enable;
+			gbPercent.Enabled =			enable;
 
-			nudHighPercent.Enabled =	p;
-			nudLowPercent.Enabled =		p;
+			nudHighPercent.Enabled =	enable;
+			nudLowPercent.Enabled =		enable;
 
-			// The region shape controls are disabled whatever p is.
+			// The region shape controls are disabled whatever enable is.
 			cbRegionShape.Enabled = false;
 			lbRegionShape.Enabled = false;
 		}
