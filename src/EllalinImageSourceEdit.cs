@@ -575,7 +575,6 @@ namespace Ellalin.Metrology.Vision.Cognex
 				// shape back and forth.
 				EllalinRectangle regionShape = Subject.Region as EllalinRectangle;
 				string selectedItem = cbRegionShape.SelectedItem as string;
-				ICogRegion newRectangle;
 				double centerX, centerY, width, height;
 
 				switch (selectedItem) 
@@ -589,26 +588,25 @@ namespace Ellalin.Metrology.Vision.Cognex
 
 							regionShape = new EllalinRectangle();
 							regionShape.SelectedSpaceName = "#";
-							newRectangle = (EllalinRectangle)regionShape;
 
 							// With no input image, the rectangle falls back to center (80, 60) and
 							// size 50 x 50.
 							if (Subject.InputImage != null)
 							{
 								CognexUtilities.GetNewRegionCenterWidthHeight(Subject.InputImage, ref centerX, ref centerY, ref width, ref height);
-								((EllalinRectangle)newRectangle).SetCenterWidthHeight(centerX, centerY, width, height);
+								regionShape.SetCenterWidthHeight(centerX, centerY, width, height);
 							}
 							else
 							{
-								((EllalinRectangle)newRectangle).SetCenterWidthHeight(80, 60, 50, 50);
+								regionShape.SetCenterWidthHeight(80, 60, 50, 50);
 							}
 
-							((EllalinRectangle)newRectangle).Interactive = true;
-							((EllalinRectangle)newRectangle).GraphicDOFEnable =
+							regionShape.Interactive = true;
+							regionShape.GraphicDOFEnable =
 								CogRectangleDOFConstants.Rotation|
 								CogRectangleDOFConstants.Position|
 								CogRectangleDOFConstants.Size;
-							Subject.Region = newRectangle;
+							Subject.Region = regionShape;
 						}
 						Subject.CurrentRecordEnable |= EllalinImageSourceCurrentRecordConstants.Region;
 
