@@ -581,7 +581,6 @@ namespace Ellalin.Metrology.Vision.Cognex
 
 		private bool InternalRunImageFile()
 		{
-			bool foundImage = false;
 			// Get the image from the image file tool
 			imageSource.ImageFileTool.Run();
 			// We should have an image result now
@@ -591,14 +590,11 @@ namespace Ellalin.Metrology.Vision.Cognex
 				throw new CogOperatorNoInputImageException();
 			}
 			outputImage = inputImage.Copy();
-			foundImage = true;
-			return foundImage;
+			return true;
 		}
 
 		private bool InternalRunImageSourceProvider()
 		{
-			bool foundImage = false;
-
 			if (ImageSourceProvider == null || imageSourceProvider.SelectedImageSource.RawImage() == null || imageSourceProvider.SelectedImageSource.RawImage().Allocated == false)
 			{
 				throw new CogOperatorNoInputImageException();
@@ -612,8 +608,7 @@ namespace Ellalin.Metrology.Vision.Cognex
 			imageSourceProvider.SelectedImageSource.ScalingParams = imageSource.ScalingParams;
 			ImageSourceProvider.SelectedImageSource.ScalingParams.Region = region;
 			outputImage = imageSourceProvider.SelectedImageSource.ScaledImage();
-			foundImage = true;
-			return foundImage;
+			return true;
 		}
 		#endregion // end Runtime
 
