@@ -63,9 +63,6 @@ namespace Ellalin.Metrology.Vision.Cognex
 
             if (other.sourceParams != null)
                 this.sourceParams = new EllalinImageSourceParameters(other.sourceParams);
-                        
-            // Copy ourselves.
-            this.sourceMode = other.sourceMode;            
         }
 
         #endregion
