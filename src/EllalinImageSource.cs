@@ -23,7 +23,7 @@ namespace Ellalin.Metrology.Vision.Cognex
 
     /// <summary>
     /// The EllalinImageSource is the Ellalin wrapper around the actual
-    /// class that the EllalinImaeSourceTool will use to acquire images with.
+    /// class that the EllalinImageSourceTool will use to acquire images with.
     /// </summary>
     [Serializable()]
     public class EllalinImageSource : CogObjectBase
